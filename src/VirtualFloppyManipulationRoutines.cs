@@ -1,0 +1,8 @@
+namespace FloppyMaintenance;
+
+/// <summary>
+/// Routines which work on a Floppy Disc image.
+/// </summary>
+public class VirtualFloppyManipulationRoutines
+{
+}
