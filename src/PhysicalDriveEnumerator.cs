@@ -9,9 +9,6 @@ namespace FloppyMaintenance;
 /// </summary>
 public class PhysicalDriveEnumerator
 {
-	/// <summary>
-	/// Never cleared, so each call to EnumerateDrives appends to entries already found.
-	/// </summary>
 	public List<PhysicalDriveInfo> physicalDrives = [];
 
 	/// <summary>
@@ -19,6 +16,7 @@ public class PhysicalDriveEnumerator
 	/// </summary>
 	public void EnumerateDrives()
 	{
+		physicalDrives.Clear();
 		try
 		{
 			ManagementObjectSearcher searcher = new("SELECT * FROM Win32_DiskDrive");
