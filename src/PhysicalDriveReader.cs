@@ -44,7 +44,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 		// lengths. The overlapped flag means the handle must be wrapped in an asynchronous
 		// FileStream.
 		const int BUFFER_SIZE = FILE_FLAG_NO_BUFFERING | FILE_FLAG_OVERLAPPED;
-		SafeFileHandle handle = NativeMethods.CreateFile(
+		handle = NativeMethods.CreateFile(
 			drivePath,
 			FileAccess.Read,
 			FileShare.ReadWrite,
