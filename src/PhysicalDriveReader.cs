@@ -70,7 +70,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 	public int ReadFromDrive(byte[] buffer, int position, int length, long offset)
 	{
 		bytesRead = 0;
-		ReadFromDriveAsync(buffer, position, length, offset);
+		Task.Run(() => ReadFromDriveAsync(buffer, position, length, offset)).Wait();
 		return bytesRead;
 	}
 
@@ -97,7 +97,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 					// Copy the desired length of data to the buffer
 					for (int i = 0; i < length; i++)
 					{
-						buffer[i] = tempBuffer[i];
+						buffer[position + i] = tempBuffer[i];
 					}
 				}
 				else
