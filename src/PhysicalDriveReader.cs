@@ -16,6 +16,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 	private string physicalDeviceName = _physicalDeviceName;
 	public VirtualFloppyManipulationRoutines virtualFloppyManipulationRoutines;
 	public SafeFileHandle handle;
+	FileStream stream;
 
 	int bytesRead;
 
@@ -44,6 +45,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 		// lengths. The overlapped flag means the handle must be wrapped in an asynchronous
 		// FileStream.
 		const int BUFFER_SIZE = FILE_FLAG_NO_BUFFERING | FILE_FLAG_OVERLAPPED;
+		stream = null;
 		handle = NativeMethods.CreateFile(
 			drivePath,
 			FileAccess.Read,
@@ -76,39 +78,38 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 
 	public async Task ReadFromDriveAsync(byte[] buffer, int position, int length, long offset)
 	{
-		// The async flag must match the overlapped flag used when the handle was opened.
-		using (FileStream fs = new(handle, FileAccess.Read, 512, true))
+		// The async flag must match the overlapped flag used when the handle was opened. The stream
+		// is kept for the handle, as disposing it would close the handle.
+		FileStream fs = stream ??= new(handle, FileAccess.Read, 512, true);
+		try
 		{
-			try
+			bytesRead = 0;
+			const int sectorSize = 512;
+			// Rounds the length up to whole 512-byte sectors so the read is accepted without
+			// buffering, e.g. 700 becomes 1024.
+			int alignedLength = ((length + sectorSize - 1) / sectorSize) * sectorSize;
+			byte[] tempBuffer = new byte[alignedLength];
+
+			// With no buffering, this offset should be a multiple of 512.
+			fs.Seek(offset, SeekOrigin.Begin);
+			bytesRead = await fs.ReadAsync(tempBuffer, 0, alignedLength);
+
+			if (bytesRead > 0)
 			{
-				bytesRead = 0;
-				const int sectorSize = 512;
-				// Rounds the length up to whole 512-byte sectors so the read is accepted without
-				// buffering, e.g. 700 becomes 1024.
-				int alignedLength = ((length + sectorSize - 1) / sectorSize) * sectorSize;
-				byte[] tempBuffer = new byte[alignedLength];
-
-				// With no buffering, this offset should be a multiple of 512.
-				fs.Seek(offset, SeekOrigin.Begin);
-				bytesRead = await fs.ReadAsync(tempBuffer, 0, alignedLength);
-
-				if (bytesRead > 0)
+				// Copy the desired length of data to the buffer
+				for (int i = 0; i < length; i++)
 				{
-					// Copy the desired length of data to the buffer
-					for (int i = 0; i < length; i++)
-					{
-						buffer[position + i] = tempBuffer[i];
-					}
-				}
-				else
-				{
-					Console.WriteLine("Failed to read data from the drive.");
+					buffer[position + i] = tempBuffer[i];
 				}
 			}
-			catch (Exception ex)
+			else
 			{
-				MessageBox.Show(ex.Message);
+				Console.WriteLine("Failed to read data from the drive.");
 			}
+		}
+		catch (Exception ex)
+		{
+			MessageBox.Show(ex.Message);
 		}
 	}
 }
