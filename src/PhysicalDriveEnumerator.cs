@@ -27,7 +27,7 @@ public class PhysicalDriveEnumerator
 					deviceID = queryObj["DeviceID"].ToString(),
 					model = queryObj["Model"].ToString(),
 					manufacturer = queryObj["Manufacturer"]?.ToString() ?? "Unknown",
-					size = (ulong)queryObj["Size"]
+					size = (ulong?)queryObj["Size"] ?? 0
 				};
 				physicalDrives.Add(physicalDrive);
 			}

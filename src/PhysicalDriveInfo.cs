@@ -9,7 +9,8 @@ public class PhysicalDriveInfo
 	public string model;
 	public string manufacturer;
 	/// <summary>
-	/// Total size in bytes, as reported by the Win32_DiskDrive Size property.
+	/// Total size in bytes, as reported by the Win32_DiskDrive Size property, or 0 when it reports
+	/// none (a drive without media).
 	/// </summary>
 	public ulong size;
 }
