@@ -96,8 +96,8 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 
 			if (bytesRead > 0)
 			{
-				// Copy the desired length of data to the buffer
-				for (int i = 0; i < length; i++)
+				// Copy the desired length of data, or as much as was read, to the buffer
+				for (int i = 0; i < Math.Min(length, bytesRead); i++)
 				{
 					buffer[position + i] = tempBuffer[i];
 				}

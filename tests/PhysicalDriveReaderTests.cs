@@ -29,6 +29,8 @@ public class PhysicalDriveReaderTests
 		Assert.Equal(new byte[100].Concat(Enumerable.Repeat((byte)3, 512)).Concat(Enumerable.Repeat((byte)4, 188)), buffer);
 		Assert.Equal(512, reader.ReadFromDrive(buffer, 0, 1, 512));
 		Assert.Equal(2, buffer[0]);
+		Assert.Equal(512, reader.ReadFromDrive(buffer, 0, 700, 1536));
+		Assert.Equal(new byte[] { 4, 3 }, new[] { buffer[511], buffer[600] });
 	}
 
 	[Fact]
