@@ -44,7 +44,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 		// Without buffering, reads must start at sector-aligned offsets and use sector-multiple
 		// lengths. The overlapped flag means the handle must be wrapped in an asynchronous
 		// FileStream.
-		const int BUFFER_SIZE = FILE_FLAG_NO_BUFFERING | FILE_FLAG_OVERLAPPED;
+		const int FLAGS_AND_ATTRIBUTES = FILE_FLAG_NO_BUFFERING | FILE_FLAG_OVERLAPPED;
 		stream = null;
 		handle = NativeMethods.CreateFile(
 			drivePath,
@@ -52,7 +52,7 @@ public class PhysicalDriveReader(string _physicalDeviceName)
 			FileShare.ReadWrite,
 			IntPtr.Zero,
 			FileMode.Open,
-			BUFFER_SIZE,
+			FLAGS_AND_ATTRIBUTES,
 			IntPtr.Zero);
 
 		if (handle.IsInvalid)
